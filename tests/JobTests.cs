@@ -56,6 +56,9 @@ namespace ServerUpdate.Tests
                 Machine.Click(form, "btnUpdate", TimeSpan.FromMinutes(3));
 
                 Assert.Equal("Exit", Machine.Text(form, "btnUpdate"));
+                string status = Machine.Text(form, "txtStatus");
+                Assert.Contains("Sentinel LM service stopped", status);
+                Assert.Contains("Sentinel RMS License Manager service stopped", status);
                 Assert.False(Machine.IsInstalled("RmsOld"));
                 Assert.False(Machine.IsInstalled("LmOld"));
                 ServiceController rms = new ServiceController("Sentinel RMS License Manager");

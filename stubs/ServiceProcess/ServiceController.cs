@@ -1,7 +1,7 @@
 // Stand-in for the Windows Service Control Manager's client classes (System.ServiceProcess), built
 // on a non-Windows machine in place of the framework assembly, whose ServiceController does not
 // work under Mono. A Windows build uses the real one. The service database is where Windows keeps
-// it: a key a service under HKLM\SYSTEM\CurrentControlSet\Services with DisplayName and ImagePath
+// it: a key for each service under HKLM\SYSTEM\CurrentControlSet\Services with DisplayName and ImagePath
 // (Mono keeps the registry in files; MONO_REGISTRY_PATH picks their folder). A started service is
 // the process that Start ran from ImagePath; its id is kept in the service's key.
 using System;
@@ -17,12 +17,7 @@ namespace System.ServiceProcess
     public enum ServiceControllerStatus
     {
         Stopped = 1,
-        StartPending = 2,
-        StopPending = 3,
-        Running = 4,
-        ContinuePending = 5,
-        PausePending = 6,
-        Paused = 7
+        Running = 4
     }
 
     public class ServiceController : Component

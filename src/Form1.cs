@@ -245,8 +245,8 @@ namespace ServerUpdate
                     p.StartInfo.CreateNoWindow = true;
                     p.StartInfo.Arguments = "-X install";
                     p.Start();
-                    // This only means the installer process was launched. Nothing waits for it to
-                    // finish or checks its exit code.
+                    // This only means the installer process was launched. Its exit code is not
+                    // checked.
                     succeedRms = true;
                 }
                 catch (Exception ex1)
@@ -255,7 +255,7 @@ namespace ServerUpdate
                 }
 
                 // The old controllers are closed before the wait. The loop then spins until the
-                // lservnt process count differs from m_rmsCount.
+                // lservnt process count differs from m_rmsCount or the installer has ended.
                 if (succeedRms == true)
                 {
                     // Get rid of old handles to services
@@ -266,7 +266,7 @@ namespace ServerUpdate
                     do
                     {
                     }
-                    while (rmsCount() == m_rmsCount);
+                    while (rmsCount() == m_rmsCount && !p.HasExited);
 
                     // scRMS is used right after this, so the service is looked up again once the
                     // install has run.

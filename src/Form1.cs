@@ -109,6 +109,10 @@ namespace ServerUpdate
             
             // Start our worker thread
             progressWorker.WorkerReportsProgress = true;
+            // A click after a failed start comes here again, so the last click's handlers go first.
+            progressWorker.DoWork -= new DoWorkEventHandler(worker_DoWork);
+            progressWorker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
+            progressWorker.ProgressChanged -= new ProgressChangedEventHandler(worker_ProgressChanged);
             progressWorker.DoWork += new DoWorkEventHandler(worker_DoWork);
             progressWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
             progressWorker.ProgressChanged += new ProgressChangedEventHandler(worker_ProgressChanged);
@@ -251,7 +255,7 @@ namespace ServerUpdate
                 }
                 catch (Exception ex1)
                 {
-                    Console.WriteLine(ex1.Message);
+                    MessageBox.Show("Could not install Sentinel RMS License Manager: " + ex1.Message, "Server Update");
                 }
 
                 // The old controllers are closed before the wait. The loop then spins until the

@@ -172,6 +172,8 @@ namespace ServerUpdate
                 if (succeedOld)
                 {
                     txtStatus.Text += "Removal of Sentinel LM successful\r\n";
+                    // Another click, after a failed install or start, skips the removed service.
+                    m_existingLmServer.isPresent = false;
                     ((RmsServiceInfo)m_existingLmServer).scRMS.Refresh();
                     // Sentinel LM has been removed
                     txtInfoLM.Text = "Sentinel LM has been removed from services";
@@ -223,6 +225,7 @@ namespace ServerUpdate
                 if (succeed)
                 {
                     txtStatus.Text += "Removal of Sentinel RMS successful\r\n";
+                    m_existingRmsServer.isPresent = false;
                 }
             }
             else

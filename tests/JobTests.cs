@@ -74,6 +74,40 @@ namespace ServerUpdate.Tests
         }
 
         [Fact]
+        public void UpdateClickedAgainAfterAFailedInstallInstallsTheBundledServer()
+        {
+            machine.Install("RmsOld", "Sentinel RMS License Manager", Machine.OldServer, "rms license\n");
+            new ServiceController("RmsOld").Start();
+            ManualResetEvent ended;
+            Form1 form = Machine.StartProgram(out ended);
+            string bundled = Path.Combine(Machine.BinDir, "lservnt.exe");
+            try
+            {
+                File.Move(bundled, bundled + ".away");
+                try
+                {
+                    Machine.ClickThroughMessages(form, "btnUpdate", TimeSpan.FromMinutes(3));
+                }
+                finally
+                {
+                    File.Move(bundled + ".away", bundled);
+                }
+                Assert.Equal("Update", Machine.Text(form, "btnUpdate"));
+                Assert.False(Machine.IsInstalled("RmsOld"));
+
+                Machine.ClickThroughMessages(form, "btnUpdate", TimeSpan.FromMinutes(3));
+
+                Assert.Equal("Exit", Machine.Text(form, "btnUpdate"));
+                Assert.Equal(ServiceControllerStatus.Running, new ServiceController("Sentinel RMS License Manager").Status);
+                Assert.Equal("rms license\n", File.ReadAllText(Machine.BundledLicense));
+            }
+            finally
+            {
+                Machine.Close(form, ended);
+            }
+        }
+
+        [Fact]
         public void ExitEndsTheProgramWhenAThirdPartysServiceIsInstalled()
         {
             machine.Install("EaglePointLM", "Eagle Point LM", Machine.OldServer, null);

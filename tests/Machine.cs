@@ -137,6 +137,28 @@ namespace ServerUpdate.Tests
             Assert.True(click.AsyncWaitHandle.WaitOne(timeout), button + " click did not finish");
         }
 
+        /// <summary>
+        /// Clicks a button of form, as Click does, and closes each message box that the click
+        /// shows until it has been handled.
+        /// </summary>
+        public static void ClickThroughMessages(Form form, string button, TimeSpan timeout)
+        {
+            IAsyncResult click = form.BeginInvoke((MethodInvoker)(() => ((Button)form.Controls.Find(button, true)[0]).PerformClick()));
+            DateTime end = DateTime.Now + timeout;
+            while (!click.AsyncWaitHandle.WaitOne(1000))
+            {
+                Assert.True(DateTime.Now < end, button + " click did not finish");
+                form.BeginInvoke((MethodInvoker)(() =>
+                {
+                    foreach (Form message in Application.OpenForms.OfType<Form>().Where(f => f.GetType().DeclaringType == typeof(MessageBox)).ToList())
+                    {
+                        message.Close();
+                    }
+                }));
+            }
+            form.EndInvoke(click);
+        }
+
         public static void Close(Form form, ManualResetEvent ended)
         {
             if (!ended.WaitOne(0))

@@ -127,22 +127,22 @@ namespace ServerUpdate
 
             // Do the Uninstall of the Assigned Applications
             #region UninstallOld
-            if (((RmsServiceInfo)m_existingLmServer).isPresent)
+            if (m_existingLmServer.isPresent)
             {
                 // Read the contents of the license file.
                 try
                 {
                     // The LM license file is appended before the RMS one. Both end up in the
                     // bundled lservrc, which is created if it is missing.
-                    if (((RmsServiceInfo)m_existingLmServer).hasLicenseFile)
+                    if (m_existingLmServer.hasLicenseFile)
                     {
                         progressDlg.ChangeMessage("Copying 'lservrc' file from Sentinel LM location");
-                        string contents = File.ReadAllText(((RmsServiceInfo)m_existingLmServer).licensePath);
+                        string contents = File.ReadAllText(m_existingLmServer.licensePath);
                         // AppendAllText adds to any content already in the bundled file. Running
                         // the update again adds the same licenses a second time.
-                        File.AppendAllText(((RmsServiceInfo)m_installRmsServer).licensePath, contents);
-                        txtStatus.Text += "Copied license file: " + ((RmsServiceInfo)m_existingLmServer).licensePath + "\r\n";
-                        txtStatus.Text += "                 to: " + ((RmsServiceInfo)m_installRmsServer).licensePath + "\r\n";
+                        File.AppendAllText(m_installRmsServer.licensePath, contents);
+                        txtStatus.Text += "Copied license file: " + m_existingLmServer.licensePath + "\r\n";
+                        txtStatus.Text += "                 to: " + m_installRmsServer.licensePath + "\r\n";
                     }
                 }
                 catch (Exception ee)
@@ -155,12 +155,12 @@ namespace ServerUpdate
                 
                 // Stop is requested before RemoveService. If the stop fails, a message is shown
                 // and removal is still attempted.
-                if (((RmsServiceInfo)m_existingLmServer).scRMS.Status != ServiceControllerStatus.Stopped)
+                if (m_existingLmServer.scRMS.Status != ServiceControllerStatus.Stopped)
                 {
                     try
                     {
-                        ((RmsServiceInfo)m_existingLmServer).scRMS.Stop();
-                        ((RmsServiceInfo)m_existingLmServer).scRMS.WaitForStatus(ServiceControllerStatus.Stopped);
+                        m_existingLmServer.scRMS.Stop();
+                        m_existingLmServer.scRMS.WaitForStatus(ServiceControllerStatus.Stopped);
                         txtStatus.Text += "Sentinel LM service stopped\r\n";
                     }
                     catch (InvalidOperationException e1)
@@ -168,13 +168,13 @@ namespace ServerUpdate
                         MessageBox.Show("Could not stop Sentinel LM service", "Server Update");
                     }
                 }
-                succeedOld = ((RmsServiceInfo)m_existingLmServer).RemoveService();
+                succeedOld = m_existingLmServer.RemoveService();
                 if (succeedOld)
                 {
                     txtStatus.Text += "Removal of Sentinel LM successful\r\n";
                     // Another click, after a failed install or start, skips the removed service.
                     m_existingLmServer.isPresent = false;
-                    ((RmsServiceInfo)m_existingLmServer).scRMS.Refresh();
+                    m_existingLmServer.scRMS.Refresh();
                     // Sentinel LM has been removed
                     txtInfoLM.Text = "Sentinel LM has been removed from services";
                     txtPathLM.Text = "";
@@ -186,18 +186,18 @@ namespace ServerUpdate
                 succeedOld = true;
             }
                 // Same sequence as for LM: append the license, stop the service, then remove it.
-                if (((RmsServiceInfo)m_existingRmsServer).isPresent)
+                if (m_existingRmsServer.isPresent)
             {
                 // Read the contents of the license file.
                 try
                 {
-                    if (((RmsServiceInfo)m_existingRmsServer).hasLicenseFile)
+                    if (m_existingRmsServer.hasLicenseFile)
                     {
                         progressDlg.ChangeMessage("Copying 'lservrc' file from Sentinel RMS location");
-                        string contents = File.ReadAllText(((RmsServiceInfo)m_existingRmsServer).licensePath);
-                        File.AppendAllText((m_installRmsServer).licensePath, contents);
-                        txtStatus.Text += "Copied license file: " + ((RmsServiceInfo)m_existingRmsServer).licensePath + "\r\n";
-                        txtStatus.Text += "                 to: " + ((RmsServiceInfo)m_installRmsServer).licensePath + "\r\n";
+                        string contents = File.ReadAllText(m_existingRmsServer.licensePath);
+                        File.AppendAllText(m_installRmsServer.licensePath, contents);
+                        txtStatus.Text += "Copied license file: " + m_existingRmsServer.licensePath + "\r\n";
+                        txtStatus.Text += "                 to: " + m_installRmsServer.licensePath + "\r\n";
                     }
                 }
                 catch (Exception ee)
@@ -206,13 +206,13 @@ namespace ServerUpdate
                 }
                 
                 
-                if (((RmsServiceInfo)m_existingRmsServer).scRMS.Status != ServiceControllerStatus.Stopped)
+                if (m_existingRmsServer.scRMS.Status != ServiceControllerStatus.Stopped)
                 {
                     try
                     {
                         progressDlg.ChangeMessage("Stopping Sentinel License Manager service");
-                        ((RmsServiceInfo)m_existingRmsServer).scRMS.Stop();
-                        ((RmsServiceInfo)m_existingRmsServer).scRMS.WaitForStatus(ServiceControllerStatus.Stopped);
+                        m_existingRmsServer.scRMS.Stop();
+                        m_existingRmsServer.scRMS.WaitForStatus(ServiceControllerStatus.Stopped);
                         txtStatus.Text += "Sentinel RMS License Manager service stopped\r\n";
                     }
                     catch (InvalidOperationException e1)
@@ -221,7 +221,7 @@ namespace ServerUpdate
                     }
                 }
                 // Only this result decides below whether the bundled server gets installed.
-                succeed = ((RmsServiceInfo)m_existingRmsServer).RemoveService();
+                succeed = m_existingRmsServer.RemoveService();
                 if (succeed)
                 {
                     txtStatus.Text += "Removal of Sentinel RMS successful\r\n";
@@ -266,8 +266,8 @@ namespace ServerUpdate
                 if (succeedRms == true)
                 {
                     // Get rid of old handles to services
-                    ((RmsServiceInfo)m_existingLmServer).scRMS.Close();
-                    ((RmsServiceInfo)m_existingRmsServer).scRMS.Close();
+                    m_existingLmServer.scRMS.Close();
+                    m_existingRmsServer.scRMS.Close();
                     // start service, first wait until we have a different number  of processes
                     // running. The LM service will be different name so discount that one.
                     do

@@ -86,19 +86,14 @@ namespace ServerUpdate
             bool succeed = false;
             bool succeedOld = false;
             bool succeedRms = false;
-            bool bCancel = false;
              
             // The button text doubles as the mode flag. It reads "Exit" when Form1_Load found
             // nothing to update, or after a successful update.
             if (btnUpdate.Text.Equals("Exit"))
             {
-                bCancel = true;
-                // Application.Exit only posts close requests and returns. The return below is what
-                // keeps the update from running.
+                // Application.Exit only posts close requests and returns. The return after it is
+                // what keeps the update from running.
                 Application.Exit();
-            }
-            if (bCancel)
-            {
                 return;
             }
 
@@ -263,7 +258,7 @@ namespace ServerUpdate
 
                 // The old controllers are closed before the wait. The loop then spins until the
                 // lservnt process count differs from m_rmsCount or the installer has ended.
-                if (succeedRms == true)
+                if (succeedRms)
                 {
                     // Get rid of old handles to services
                     m_existingLmServer.scRMS.Close();
@@ -307,14 +302,11 @@ namespace ServerUpdate
         /// </summary>
         public int rmsCount()
         {
-            int count = 0;
-            count = Process.GetProcessesByName("lservnt").Length;
-            return count;
+            return Process.GetProcessesByName("lservnt").Length;
         }
         public bool otherCustomRms()
         {
             bool foundRms = false;
-            bool installedCustom = false;
             ServiceController scRms =null;
             try
             {
@@ -332,11 +324,7 @@ namespace ServerUpdate
             {
                 if (scRms != null) scRms.Dispose();
             }
-            if (foundRms)
-            {
-                installedCustom = true;
-            }
-            return installedCustom;
+            return foundRms;
         }
         /// <summary>
         /// Order matters. MissingExe and CustomConflict are set first, and either one skips the
@@ -363,8 +351,7 @@ namespace ServerUpdate
 
             if (File.Exists(m_installRmsServer.rmsPath))
             {
-                System.Diagnostics.FileVersionInfo myFileVersionInfo;
-                myFileVersionInfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(m_installRmsServer.rmsPath);
+                FileVersionInfo myFileVersionInfo = FileVersionInfo.GetVersionInfo(m_installRmsServer.rmsPath);
                 // This is left unset when the executable is missing. That is safe only because
                 // MissingExe then skips the comparison.
                 m_installRmsServer.versionInfo.SetInfo(myFileVersionInfo.FileMajorPart, myFileVersionInfo.FileMinorPart, myFileVersionInfo.FileBuildPart, myFileVersionInfo.FilePrivatePart);

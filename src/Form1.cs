@@ -180,8 +180,8 @@ namespace ServerUpdate
                 // No LM service counts as success.
                 succeedOld = true;
             }
-                // Same sequence as for LM: append the license, stop the service, then remove it.
-                if (m_existingRmsServer.isPresent)
+            // Same sequence as for LM: append the license, stop the service, then remove it.
+            if (m_existingRmsServer.isPresent)
             {
                 // Read the contents of the license file.
                 try

@@ -128,12 +128,17 @@ namespace ServerUpdate.Tests
             return (string)form.Invoke((Func<string>)(() => form.Controls.Find(control, true)[0].Text));
         }
 
+        static IAsyncResult BeginClick(Form form, string button)
+        {
+            return form.BeginInvoke((MethodInvoker)(() => ((Button)form.Controls.Find(button, true)[0]).PerformClick()));
+        }
+
         /// <summary>
         /// Clicks a button of form and waits for the click to be handled.
         /// </summary>
         public static void Click(Form form, string button, TimeSpan timeout)
         {
-            IAsyncResult click = form.BeginInvoke((MethodInvoker)(() => ((Button)form.Controls.Find(button, true)[0]).PerformClick()));
+            IAsyncResult click = BeginClick(form, button);
             Assert.True(click.AsyncWaitHandle.WaitOne(timeout), button + " click did not finish");
         }
 
@@ -143,7 +148,7 @@ namespace ServerUpdate.Tests
         /// </summary>
         public static void ClickThroughMessages(Form form, string button, TimeSpan timeout)
         {
-            IAsyncResult click = form.BeginInvoke((MethodInvoker)(() => ((Button)form.Controls.Find(button, true)[0]).PerformClick()));
+            IAsyncResult click = BeginClick(form, button);
             DateTime end = DateTime.Now + timeout;
             while (!click.AsyncWaitHandle.WaitOne(1000))
             {
